@@ -1,0 +1,6 @@
+public enum Mode_Type
+{
+	classic,
+	shoot,
+	catcher
+}
