@@ -77,7 +77,7 @@ public static class Program
 		// A serialized field is filled by the object named after it, else by the scene's component of its type.
 		foreach (Component c in GameObject.all.SelectMany (g => g.Behaviours)) {
 			foreach (FieldInfo f in c.GetType ().GetFields (members).Where (f => f.IsDefined (typeof (SerializeField)))) {
-				GameObject g = GameObject.all.FirstOrDefault (o => o.name == f.Name);
+				GameObject g = Object_Named (f.Name);
 				object v = f.FieldType == typeof (GameObject) ? g : g != null ? g.GetComponent (f.FieldType) : Component_Of (f.FieldType);
 				if (v != null) {
 					f.SetValue (c, v);
@@ -136,7 +136,7 @@ public static class Program
 		}
 	}
 
-	private static GameObject Object_Named (string name)
+	public static GameObject Object_Named (string name)
 	{
 		return GameObject.all.FirstOrDefault (g => g.name == name);
 	}

@@ -12,17 +12,22 @@ public class Continue_Slots : MonoBehaviour
 
 	public void Set_State ()
 	{
-		int n = PlayerPrefs.GetInt ("continue_slots", 3);
+		int n = Slots_Left ();
 		slots_txt.text = n.ToString ();
 		Continue.interactable = n > 0;
 	}
 
 	public void Process ()
 	{
-		int n = PlayerPrefs.GetInt ("continue_slots", 3);
+		int n = Slots_Left ();
 		if (n > 0) {
 			PlayerPrefs.SetInt ("continue_slots", n - 1);
 			menu._Continue ();
 		}
+	}
+
+	private int Slots_Left ()
+	{
+		return PlayerPrefs.GetInt ("continue_slots", 3);
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,9 +24,8 @@ public class Jobs_Tests
 
 	private static void Do (params string[] commands) => Array.ForEach (commands, Program.Do);
 
-	private static GameObject Find (string name) => GameObject.all.First (g => g.name == name);
-	private static bool Shown (string name) => Find (name).activeInHierarchy;
-	private static string Text (string name) => Find (name).GetComponent<Text> ().text;
+	private static bool Shown (string name) => Program.Object_Named (name).activeInHierarchy;
+	private static string Text (string name) => Program.Object_Named (name).GetComponent<Text> ().text;
 	private int Count (string printed) => Regex.Matches (log.ToString (), Regex.Escape (printed)).Count;
 
 	[Fact]
@@ -199,7 +197,7 @@ public class Jobs_Tests
 	[Fact]
 	public void Loading_overlay_hides_only_after_it_was_shown ()
 	{
-		Find ("loading").SetActive (true);
+		Program.Object_Named ("loading").SetActive (true);
 		Do ("call Loading_UI.Hide_UI");
 		Assert.True (Shown ("loading"));
 		Do ("call Loading_UI.Show_UI", "call Loading_UI.Hide_UI");
@@ -212,7 +210,7 @@ public class Jobs_Tests
 		Do (Game_Over);
 		foreach ((int length, float scale) in new[] { (12, 1f), (13, 0.8f), (60, 0.6f), (61, 0.6f) }) {
 			Do ("call Media_Android.Select " + new string ('x', length), "click music_gOver", "click _close_music", "wait 0.05");
-			Assert.Equal (scale, Find ("music_track_name_g").GetComponent<RectTransform> ().localScale.x);
+			Assert.Equal (scale, Program.Object_Named ("music_track_name_g").GetComponent<RectTransform> ().localScale.x);
 		}
 	}
 
