@@ -224,6 +224,8 @@ public class In_Game_Menu : MonoBehaviour
 	{
 		media_android.OnComplete -= Update_Music_Counter;
 		is_pause = false;
+		AudioListener.volume = 1;
+		g_manager.Resume ();
 	}
 
 	public void Current_Mode_Update ()

@@ -99,7 +99,7 @@ public class Jobs_Tests
 		Do (Game_Over, "click Continue", "wait 2", "click pause", "click menu_pause");
 		Match sent = Regex.Match (log.ToString (), "mode=classic, play_time=([^,]+), continues=1\\b");
 		Assert.InRange (float.Parse (sent.Groups [1].Value), 1.99f, 2.01f);
-		Assert.Equal ((1, false), (Count ("Scene loaded: 0"), In_Game_Menu.is_pause));
+		Assert.Equal ((1, false, 1f, 1f), (Count ("Scene loaded: 0"), In_Game_Menu.is_pause, AudioListener.volume, Time.timeScale));
 	}
 
 	[Fact]
