@@ -217,7 +217,6 @@ public class In_Game_Menu : MonoBehaviour
 		// This subscription must be removed in OnDisable, otherwise the handler is added once more
 		// on every enable.
 		media_android.OnComplete += Update_Music_Counter;
-		string track_name = media_android.track_name;
 	}
 
 	void OnDisable ()
@@ -232,8 +231,7 @@ public class In_Game_Menu : MonoBehaviour
 	{
 		// The mode number is cast to Mode_ID, and its name is used as the key for the localized
 		// label.
-		int i = (int)_Settings.Get_Selected_Mode ();
-		string s = ((Mode_ID)i).ToString ();
+		string s = ((Mode_ID)_Settings.Get_Selected_Mode ()).ToString ();
 		mode.text = Lang_Manager.Get_UI_Text (_Settings.selected_language, s, true);
 		mode2.text = mode.text;
 	}
@@ -276,8 +274,7 @@ public class In_Game_Menu : MonoBehaviour
 			Hide_Music ();
 			break;
 		case "video_gift":
-			Video_Ads _ads = GameObject.Find ("__Settings__").GetComponent<Video_Ads> ();
-			_ads.Show ();
+			GameObject.Find ("__Settings__").GetComponent<Video_Ads> ().Show ();
 			// The music panel closes without reopening the previous menu; if the video finishes,
 			// its callback opens the picker.
 			Hide_Music (false);
@@ -372,9 +369,7 @@ public class In_Game_Menu : MonoBehaviour
 
 		if (b) {
 			best_p.text = Game_Center_MANAGER.Get_High_Score (Game_Manager._mode).ToString ();
-			string track_name = media_android.track_name;
-
-			Update_Music_Counter (track_name);
+			Update_Music_Counter (media_android.track_name);
 		}
 	}
 
@@ -417,9 +412,7 @@ public class In_Game_Menu : MonoBehaviour
 		if (b) {
 			current.text = g_manager.Get_Current_Score ().ToString ();
 			best_g.text = Game_Center_MANAGER.Get_High_Score (Game_Manager._mode).ToString ();
-			string track_name = media_android.track_name;
-
-			Update_Music_Counter (track_name);
+			Update_Music_Counter (media_android.track_name);
 			cont_slots.Set_State ();
 			int s = g_manager.Get_Real_Score ();
 			if (Game_Manager._mode == Mode_Type.shoot || Game_Manager._mode == Mode_Type.catcher || _Settings.scenario_enabled) {

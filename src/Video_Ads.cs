@@ -31,8 +31,7 @@ public class Video_Ads : MonoBehaviour {
 					case ShowResult.Finished:
 						// Only a finished video opens the music picker; skipped or failed videos
 						// only log.
-						Media_Android _android = GameObject.Find ("Canvas_ANDROID_MUSIC").GetComponent<Media_Android> ();
-						_android.Open ();
+						GameObject.Find ("Canvas_ANDROID_MUSIC").GetComponent<Media_Android> ().Open ();
 
 						break;
 					case ShowResult.Skipped:
