@@ -1,14 +1,10 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
-using System.Collections.Generic;
 using SA.Common.Pattern;
 using GooglePlayGames;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityFx.Social;
 
 

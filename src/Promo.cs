@@ -1,10 +1,5 @@
 using UnityEngine;
-using UnityFx.Social;
-using Soomla.Store;
-using GooglePlayGames;
 using UnityEngine.UI;
-using SA.Common.Pattern;
-using UnityEngine.Advertisements;
 
 public class Promo : MonoBehaviour
 {

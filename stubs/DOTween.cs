@@ -42,6 +42,3 @@ namespace DG.Tweening
 		}
 	}
 }
-
-namespace DG.Tweening.Core { }
-namespace DG.Tweening.Plugins.Options { }

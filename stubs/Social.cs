@@ -24,4 +24,3 @@ public static class AndroidSocialGate
 namespace SA.Common.Pattern { }
 namespace GooglePlayGames { }
 namespace UnityFx.Social { }
-namespace Soomla.Store { }
