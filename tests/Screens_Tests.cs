@@ -8,12 +8,12 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 // Each test drives a freshly built and started scene of the start, from cleared PlayerPrefs.
-public class Jobs_Tests
+public class Screens_Tests
 {
 	private const string Game_Over = "call Game_Manager.Game_Over", Score_25 = "call Game_Manager.Add_Score 25";
 	private StringWriter log = new ();
 
-	public Jobs_Tests ()
+	public Screens_Tests ()
 	{
 		PlayerPrefs.DeleteAll ();
 		Program.Do ("set Advertisement.isInitialized False");
